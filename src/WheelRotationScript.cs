@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class WheelRotationScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		// Turns 5 degrees per frame, so the speed depends on frame rate.
+		transform.Rotate (new Vector3 (5, 0, 0));
+	}
+}
