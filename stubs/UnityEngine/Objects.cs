@@ -117,6 +117,8 @@ namespace UnityEngine
 
 		public T GetComponent<T> () where T : Component { return (T)GetComponent (typeof(T)); }
 
+		public T[] GetComponents<T> () where T : Component { return components.FindAll (c => c is T && !c.destroyed).ConvertAll (c => (T)c).ToArray (); }
+
 		public T GetComponentInParent<T> () where T : Component
 		{
 			for (Transform t = transform; t is object; t = t.parent) {
