@@ -1,0 +1,49 @@
+// Drives the example's scenes with typed commands, as the start command does, and keeps what the
+// game printed.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public class Play : IDisposable
+{
+	readonly StringWriter output = new StringWriter ();
+	readonly TextWriter console = Console.Out;
+	public readonly Host Host;
+
+	public Play (RuntimePlatform platform = RuntimePlatform.Android)
+	{
+		Application.platform = platform;
+		Console.SetOut (output);
+		Host = new Host ();
+	}
+
+	/// <summary>Runs the commands, one a line, and returns what they printed.</summary>
+	public string Do (string commands)
+	{
+		int from = output.GetStringBuilder ().Length;
+		foreach (string line in commands.Split ('\n'))
+			Host.Execute (line);
+		return output.ToString ().Substring (from);
+	}
+
+	public string Show () { return Do ("show"); }
+
+	public static GameObject Find (string name) { return GameObject.Find (name); }
+
+	/// <summary>From the splash screen to the level scene: a mode, an animal and a level.</summary>
+	public string ToLevel (int animal, int level, bool challenge = true)
+	{
+		string steps = "wait 2.1\nclick MainMenu.PlayGame\nwait 1.1\n" + (challenge ? "click ModeSelection.Challenge" : "click ModeSelection.FreeMode") + "\nwait 1.4\n";
+		for (int i = 1; i < animal; i++)
+			steps += "click AnimalSelection.FarwardPressed\n";
+		steps += "click AnimalSelection.AnimalSlect\nwait 1.3";
+		if (challenge)
+			steps += "\nclick LevelSelection.Level" + new[] { "One", "Two", "Three", "Four", "Five" } [level - 1] + "\nwait 1.1";
+		return Do (steps);
+	}
+
+	public void Dispose () { Console.SetOut (console); }
+}
