@@ -60,12 +60,13 @@ public static partial class Scenes
 					}
 	}
 
+	// The fields a scene file sets: objects, groups, panels and sound clips.
 	static object Placeholder (Type type, string name)
 	{
-		if (type.IsArray && typeof(UnityEngine.Object).IsAssignableFrom (type.GetElementType ())) {
-			Array array = Array.CreateInstance (type.GetElementType (), ArrayLength);
+		if (type == typeof(GameObject[])) {
+			GameObject[] array = new GameObject[ArrayLength];
 			for (int i = 0; i < array.Length; i++)
-				array.SetValue (Placeholder (type.GetElementType (), name + "[" + i + "]"), i);
+				array [i] = (GameObject)Placeholder (typeof(GameObject), name + "[" + i + "]");
 			return array;
 		}
 		if (type == typeof(GameObject)) {
@@ -74,11 +75,7 @@ public static partial class Scenes
 			go.SetActive (false);
 			return go;
 		}
-		if (type == typeof(AudioClip))
-			return new AudioClip { name = name };
-		if (typeof(Component).IsAssignableFrom (type))
-			return type == typeof(Transform) ? new GameObject (name).transform : new GameObject (name).AddComponent (type);
-		return null;
+		return type == typeof(AudioClip) ? new AudioClip { name = name } : null;
 	}
 
 	static void SplashScreenScene ()

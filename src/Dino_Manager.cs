@@ -474,9 +474,7 @@ public class Dino_Manager : MonoBehaviour
 
 								StaticVariables.IsLevelCompleted = true;
 								GameManager.Instance.objectice_Image.SetActive (true);
-								// Level 4 shows completion text index 2, the same as level 3, and
-								// level 5 reuses index 1 from level 2.
-								GameManager.Instance.LevelCompletionText [2].SetActive (true);
+								GameManager.Instance.LevelCompletionText [3].SetActive (true);
 								GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 								GameManager.Instance.buttons.SetActive (false);
 
@@ -498,7 +496,7 @@ public class Dino_Manager : MonoBehaviour
 								
 								StaticVariables.IsLevelCompleted = true;
 								GameManager.Instance.objectice_Image.SetActive (true);
-								GameManager.Instance.LevelCompletionText [1].SetActive (true);
+								GameManager.Instance.LevelCompletionText [4].SetActive (true);
 								GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 								GameManager.Instance.PauseButton.SetActive (false);
 								

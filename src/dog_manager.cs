@@ -412,8 +412,7 @@ public class dog_manager : MonoBehaviour
 			StaticVariables.IsLevelCompleted=true;
 			GameManager.Instance.PauseButton.SetActive(false);
 			GameManager.Instance.objectice_Image.SetActive(true);
-			// Level 5 reuses completion text index 3, the same text as level 4.
-			GameManager.Instance.LevelCompletionText[3].SetActive(true);	
+			GameManager.Instance.LevelCompletionText[4].SetActive(true);	
 			GameManager.Instance.OkBynCompleteLevel.SetActive(true);
 			GameManager.Instance.buttons.SetActive(false);
 			GameManager.Instance.JumpBtn.SetActive(false);	
