@@ -254,4 +254,75 @@ public class LevelTests
 			AssertWon (play, 5, 5, 6);
 		}
 	}
+
+	[Theory]
+	[InlineData (1, 2, 3.5f, true)]
+	[InlineData (2, 4, 0.5f, false)]
+	[InlineData (3, 1, 3f, false)]
+	[InlineData (4, 1, 3f, false)]
+	[InlineData (5, 1, 3f, false)]
+	public void TimeOutShowsTheFailScreenOnceAndFreezesTime (int animal, int level, float delay, bool freezesAtOnce)
+	{
+		using (Play play = Start (animal, level, delay)) {
+			// The clock as the level leaves it with three seconds to go.
+			StaticVariables.TimeForWave = 3f;
+			play.Do ("wait 1.5");
+			Assert.DoesNotContain ("LevelFail", play.Show ());
+			string ads = play.Do ("wait 0.6");
+			string shown = play.Show ();
+			Assert.Contains ("LevelFail", shown);
+			Assert.Contains ("RestartBtn", shown);
+			Assert.Contains ("okFail", shown);
+			Assert.DoesNotContain ("PauseButton", shown);
+			Assert.Contains (freezesAtOnce ? "timeScale 0" : "timeScale 1", shown);
+			Assert.Contains ("timeScale 0", play.Do ("wait 0.5\nshow"));
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (ads + play.Do ("wait 1"), "AdMob interstitial"));
+		}
+	}
+
+	[Fact]
+	public void AWinOpensTheNextLevelOfThatAnimalOnly ()
+	{
+		using (Play play = new Play ()) {
+			play.ToLevel (1, 1);
+			play.Do ("wait 0.5\nclick GameManager.CameraMoveToPlayer\nbump hunter\nwait 1\nclick GameManager.BackButton\nwait 0.1");
+			string shown = play.Show ();
+			Assert.Contains ("scene LevelSelection", shown);
+			Assert.Contains ("objects: Main Camera, StartAppCaller, Locks, Lock 3,", shown);
+			play.Do ("click LevelSelection.LevelThree\nwait 1.1");
+			Assert.Contains ("scene LevelSelection", play.Show ());
+			play.Do ("click LevelSelection.LevelTwo\nwait 1.1");
+			Assert.Contains ("scene ChallengeMode", play.Show ());
+			Assert.Equal (2, StaticVariables.LevelCount);
+			play.Do ("load AnimalSelection\nwait 0.1\nclick AnimalSelection.FarwardPressed\nclick AnimalSelection.AnimalSlect\nwait 1.3\nclick LevelSelection.LevelTwo\nwait 1.1");
+			Assert.Contains ("scene LevelSelection", play.Show ());
+		}
+	}
+
+	[Theory]
+	[InlineData (1, 2.58f, 0.94f, true)]
+	[InlineData (2, 3.61f, 1.19f, true)]
+	[InlineData (3, 5f, 3.67f, false)]
+	[InlineData (4, 4.99f, 4.99f, false)]
+	[InlineData (5, 2.76f, 1.11f, true)]
+	public void FreeModeShowsTheAnimalWithItsFramingAndHidesTheLevel (int animal, float distance, float height, bool jump)
+	{
+		using (Play play = new Play ()) {
+			play.ToLevel (animal, 1, false);
+			play.Do ("wait 0.2");
+			SmoothFollowOld follow = Play.Find ("Main Camera").GetComponent<SmoothFollowOld> ();
+			Assert.Equal (distance, follow.distance);
+			Assert.Equal (height, follow.height);
+			Assert.Equal (new[] { "Cheetah", "Horse", "Dinosaur", "Lion", "Dog" } [animal - 1] + " target", follow.target.name);
+			string shown = play.Show ();
+			Assert.Contains ("All_characters", shown);
+			Assert.DoesNotContain ("Hunters", shown);
+			Assert.DoesNotContain ("timeTxt", shown);
+			Assert.DoesNotContain ("helth_bar", shown);
+			Assert.DoesNotContain ("TimeBar", shown);
+			Assert.DoesNotContain ("LionsLevel", shown);
+			Assert.Equal (jump, shown.Contains ("JumpBtn"));
+			Assert.DoesNotContain ("objectice_Image", play.Do ("wait 3.5\nshow"));
+		}
+	}
 }
