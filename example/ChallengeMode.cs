@@ -189,7 +189,8 @@ public static partial class Scenes
 		horse.level4 = Group ("level4", null, false);
 		horse.CartTarget = Solid ("capsule", "capsule", new Vector3 (-50, 0, 50), horse.level4.transform);
 		horse.HorseWithCartShow = Group ("HorseWithCartShow", horseAnimal.transform, false);
-		Object ("cart wheel", new Vector3 (0, 0, -2), horse.HorseWithCartShow.transform, typeof(RotaeWheels));
+		horse.horse_cart = Group ("horse_cart", horseAnimal.transform, false);
+		Object ("cart wheel", new Vector3 (0, 0, -2), horse.horse_cart.transform, typeof(RotaeWheels));
 		horse.level5 = Group ("level5", null, false);
 		horse.levelFiveHorsedestnation = Solid ("Des", "Des", new Vector3 (-50, 0, -50), horse.level5.transform);
 		horse.ArrowShow = Object ("ArrowShow", new Vector3 (0, 2, 0), horseAnimal.transform, typeof(lookAt));
@@ -226,7 +227,7 @@ public static partial class Scenes
 		dog.Bomb = Solid ("bomb", "bomb", new Vector3 (-60, 0, 60), dog.Level3.transform);
 		dog.Level4 = Group ("dog Level4", null, false);
 		dog.menNDwomen = Walker ("Idiotmen", "Idiotmen", new Vector3 (-60, 0, -60), dog.Level4.transform, false);
-		dog.DogArrow = Object ("DogArrow", new Vector3 (0, 2, 0), dogAnimal.transform, typeof(DogLookAtScript));
+		dog.DogArrow = Object ("DogArrow", new Vector3 (0, 2, 0), dogAnimal.transform, typeof(DogLookAtScript), typeof(lookAt));
 		dog.DogLookAt = dog.DogArrow.GetComponent<DogLookAtScript> ();
 		dog.DogLookAt.TargetObject = new[] { dog.Thief, dog.Bag, dog.Bomb, dog.menNDwomen };
 		dog.DogSphere = Object ("DogSphere", Vector3.zero, dogAnimal.transform, typeof(ThiefDistance));
@@ -248,14 +249,18 @@ public static partial class Scenes
 		FillFields ();
 	}
 
-	/// <summary>A joystick knob resting at a viewport position, its texture 100 pixels square.</summary>
+	/// <summary>A joystick knob resting at a viewport position, its texture 100 pixels square around it.</summary>
 	static void Joystick (string name, Type script, Vector3 rest, Transform buttons, Transform camera)
 	{
 		GameObject stick = Object (name, rest, buttons, typeof(GUITexture), typeof(MultiresolutionObject), script);
 		stick.GetComponent<GUITexture> ().pixelInset = new Rect (-50, -50, 100, 100);
-		if (script == typeof(PlayerJoyStick))
+		// The knob travels up to 0.1 of the screen, so that a full pull runs.
+		if (script == typeof(PlayerJoyStick)) {
 			stick.GetComponent<PlayerJoyStick> ().MainCamera = camera;
-		else
+			stick.GetComponent<PlayerJoyStick> ().maxJoyDelta = 0.1f;
+		} else {
 			stick.GetComponent<PlayerJoyStickMouse> ().MainCamera = camera;
+			stick.GetComponent<PlayerJoyStickMouse> ().maxJoyDelta = 0.1f;
+		}
 	}
 }
