@@ -139,8 +139,12 @@ public static partial class Scenes
 		game.hunter = Hunter ("hunter", new Vector3 (100, 0, 200), hunters.transform);
 		for (int i = 2; i <= 5; i++)
 			Hunter ("hunter " + i, new Vector3 (70 + 30 * i, 0, 200), hunters.transform);
-		for (int i = 1; i <= 10; i++)
-			Walker ("humans " + i, "humans", new Vector3 (30 * i, 0, 300), game.All_characters.transform, true).layer = CharacterLayer;
+		for (int i = 1; i <= 10; i++) {
+			GameObject human = Walker ("humans " + i, "humans", new Vector3 (30 * i, 0, 300), game.All_characters.transform, true);
+			human.layer = CharacterLayer;
+			// Wide enough to be seen by the animal's sight sphere a little beyond its 11 units.
+			human.GetComponent<BoxCollider> ().size = new Vector3 (3, 2, 3);
+		}
 		for (int i = 1; i <= 3; i++) {
 			GameObject bus = Walker ("bus " + i, "bus", new Vector3 (30 * i, 0, 400), game.All_characters.transform, true, typeof(Rigidbody), typeof(IsAlreadyhitScript));
 			bus.GetComponent<Rigidbody> ().isKinematic = true;
@@ -170,6 +174,7 @@ public static partial class Scenes
 		game.CheetaArrow.GetComponent<CheetaLookAt> ().TargetObject = game.hunter;
 		game.Cheetahlevel2 = Group ("Cheetahlevel2", null, false);
 		Solid ("level2", "level2", new Vector3 (0, 0, 150), game.Cheetahlevel2.transform);
+		Solid ("level2 gate", "level2", new Vector3 (40, 0, 150), game.Cheetahlevel2.transform).GetComponent<BoxCollider> ().isTrigger = true;
 		game.sphere = Object ("sphere", new Vector3 (0, 10, -30), null);
 		game.targetSphere = Object ("targetSphere", new Vector3 (0, 10, 0), null);
 		game.CageToShow = Group ("CageToShow", null, false);
