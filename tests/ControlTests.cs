@@ -4,24 +4,13 @@ using Xunit;
 public class ControlTests
 {
 	/// <summary>Plays the chosen animal's level from the menus and presses the objective's OK.</summary>
-	static Play InLevel (int animal, int level, RuntimePlatform platform = RuntimePlatform.Android)
-	{
-		string[] ok = { "GameManager.CameraMoveToPlayer", "horse_manager.CameraToHorse", "Dino_Manager.CameraToPlayer", "Lion_Manager.CameraToPlayer", "dog_manager.CameraToPlayer" };
-		Play play = new Play (platform);
-		play.Do ("wait 2.1");
-		PlayerPrefs.SetInt (new[] { "Cheetah", "horse", "Dino", "Lion", "Dog" } [animal - 1], 5);
-		play.ToLevel (animal, level);
-		play.Do ("wait 3.5\nclick " + ok [animal - 1] + "\nwait 0.1");
-		return play;
-	}
-
 	static Transform Player { get { return GameObject.FindGameObjectWithTag ("Player").transform; } }
 	static string Clip { get { return Player.animation.playing; } }
 
 	[Fact]
 	public void TouchJoystickDrivesTheAnimalByHowFarTheKnobIsPulled ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			SmoothFollowOld follow = Play.Find ("Main Camera").GetComponent<SmoothFollowOld> ();
 			follow.angle_offsetX = 30;
 			Transform busWheel = Play.Find ("bus 1 wheel").transform;
@@ -63,7 +52,7 @@ public class ControlTests
 	[Fact]
 	public void CartWheelsSpinWhileTheJoystickMovesTheHorse ()
 	{
-		using (Play play = InLevel (2, 5)) {
+		using (Play play = Play.InLevel (2, 5)) {
 			Transform wheel = Play.Find ("cart wheel").transform;
 			Quaternion still = wheel.localRotation;
 			play.Do ("wait 0.1");
@@ -76,7 +65,7 @@ public class ControlTests
 	[Fact]
 	public void MouseJoystickDrivesWhileTheButtonIsHeldOnADesktop ()
 	{
-		using (Play play = InLevel (5, 3, RuntimePlatform.WindowsPlayer)) {
+		using (Play play = Play.InLevel (5, 3, RuntimePlatform.WindowsPlayer)) {
 			// The mouse knob rests at (280, 96) pixels.
 			play.Do ("mouse down 280 144\nwait 1");
 			Assert.Equal ("Run", Clip);
@@ -95,7 +84,7 @@ public class ControlTests
 	[Fact]
 	public void MouseJoystickFollowsTheFingerThatTouchedItOnAndroid ()
 	{
-		using (Play play = InLevel (5, 3)) {
+		using (Play play = Play.InLevel (5, 3)) {
 			play.Do ("touch 280 140\nwait 1");
 			Assert.Equal ("Run", Clip);
 			float z = Player.position.z;
@@ -109,7 +98,7 @@ public class ControlTests
 	[Fact]
 	public void JumpLiftsTheAnimalWhileTheClipPlaysThenPullsItDown ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			CharacterMotor motor = Player.GetComponent<CharacterMotor> ();
 			// The jump button in front of the camera, hit by a tap's ray.
 			play.Do ("touch 608 129\nwait 0.3");
@@ -131,7 +120,7 @@ public class ControlTests
 	[Fact]
 	public void AttackPlaysOnceThenIdle ()
 	{
-		using (Play play = InLevel (4, 3)) {
+		using (Play play = Play.InLevel (4, 3)) {
 			play.Do ("touch 608 240\nwait 0.1");
 			Assert.Equal ("Attack", Clip);
 			Assert.True (StaticVariables.isHorseAnimatingJumporRearUp);
@@ -146,7 +135,7 @@ public class ControlTests
 	[Fact]
 	public void PauseMenuFreezesAndResumesRestartsOrLeaves ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			string shown = play.Do ("click GameManager.PauseBtn\nshow");
 			Assert.Contains ("[ad] StartApp interstitial", shown);
 			Assert.Contains ("timeScale 0", shown);
@@ -177,7 +166,7 @@ public class ControlTests
 	[Fact]
 	public void FailAndCompletionScreensRestartOrGoBack ()
 	{
-		using (Play play = InLevel (4, 1)) {
+		using (Play play = Play.InLevel (4, 1)) {
 			StaticVariables.TimeForWave = 1.1f;
 			play.Do ("wait 1");
 			Assert.Contains ("LevelFail", play.Show ());
@@ -194,7 +183,7 @@ public class ControlTests
 	[Fact]
 	public void TimeTextCountsTheLevelsTimeDown ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			Assert.Contains ("text timeTxt: 04:19", play.Show ());
 			play.Do ("wait 10");
 			Assert.Contains ("text timeTxt: 04:09", play.Show ());
@@ -205,7 +194,7 @@ public class ControlTests
 	[Fact]
 	public void CamerasFollowTheAnimalAndTheMinimapKeepsItsHeight ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			play.Do ("bump car 2\nwait 0.1");
 			Vector3 animal = Player.position, camera = Play.Find ("Main Camera").transform.position;
 			Assert.Equal (animal.z - 2.89f, camera.z, 1);
@@ -230,19 +219,19 @@ public class ControlTests
 	[Fact]
 	public void ArrowsTurnTowardTheirLevelsTarget ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			Assert.Equal (0f, Off ("CheetaArrow", "hunter"), 3);
 		}
-		using (Play play = InLevel (2, 4)) {
+		using (Play play = Play.InLevel (2, 4)) {
 			Assert.Equal (0f, Off ("ArrowShow", "capsule"), 3);
 		}
-		using (Play play = InLevel (4, 2)) {
+		using (Play play = Play.InLevel (4, 2)) {
 			Assert.Equal (0f, Off ("LionArrow", "Wolf"), 3);
 		}
-		using (Play play = InLevel (4, 3)) {
+		using (Play play = Play.InLevel (4, 3)) {
 			Assert.Null (Play.Find ("LionArrow"));
 		}
-		using (Play play = InLevel (5, 2)) {
+		using (Play play = Play.InLevel (5, 2)) {
 			Assert.Equal (0f, Off ("DogArrow", "bag"), 3);
 			play.Do ("bump bag\nwait 0.1");
 			Assert.Equal (0f, Off ("DogArrow", "BagDes"), 3);

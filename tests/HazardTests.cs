@@ -4,17 +4,6 @@ using Xunit;
 
 public class HazardTests
 {
-	static Play InLevel (int animal, int level)
-	{
-		string[] ok = { "GameManager.CameraMoveToPlayer", "horse_manager.CameraToHorse", "Dino_Manager.CameraToPlayer", "Lion_Manager.CameraToPlayer", "dog_manager.CameraToPlayer" };
-		Play play = new Play ();
-		play.Do ("wait 2.1");
-		PlayerPrefs.SetInt (new[] { "Cheetah", "horse", "Dino", "Lion", "Dog" } [animal - 1], 5);
-		play.ToLevel (animal, level);
-		play.Do ("wait 3.5\nclick " + ok [animal - 1] + "\nwait 0.1");
-		return play;
-	}
-
 	static GameObject Player { get { return GameObject.FindGameObjectWithTag ("Player"); } }
 
 	/// <summary>The animal walks to a point, as the joystick would carry it.</summary>
@@ -28,7 +17,7 @@ public class HazardTests
 	[Fact]
 	public void HuntersShootEveryHalfSecondUntilTheAnimalDies ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			GameObject hunter = Play.Find ("hunter");
 			play.Do ("wait 0.5");
 			MoveTo (hunter.transform.position - new Vector3 (0, 0, 10));
@@ -66,7 +55,7 @@ public class HazardTests
 	[Fact]
 	public void TheLionFailsWithoutDying ()
 	{
-		using (Play play = InLevel (4, 3)) {
+		using (Play play = Play.InLevel (4, 3)) {
 			MoveTo (Play.Find ("hunter").transform.position - new Vector3 (0, 0, 5));
 			play.Do ("wait 12");
 			Assert.Equal (0f, Fill);
@@ -80,7 +69,7 @@ public class HazardTests
 	[Fact]
 	public void AHunterOutOfRangeStandsIdle ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			GameObject hunter = Play.Find ("hunter");
 			MoveTo (hunter.transform.position - new Vector3 (0, 0, 20.3f));
 			play.Do ("wait 1");
@@ -92,7 +81,7 @@ public class HazardTests
 	[Fact]
 	public void PeopleAndVehiclesScoreOnContact ()
 	{
-		using (Play play = InLevel (3, 4)) {
+		using (Play play = Play.InLevel (3, 4)) {
 			GameObject human = Play.Find ("humans 1");
 			hoMove path = human.GetComponentInParent<hoMove> ();
 			string shown = play.Do ("wait 0.5\nbump humans 1\nwait 0.1\nshow");
@@ -128,7 +117,7 @@ public class HazardTests
 	[Fact]
 	public void PreyAndHuntersAreCountedAndRemoved ()
 	{
-		using (Play play = InLevel (2, 2)) {
+		using (Play play = Play.InLevel (2, 2)) {
 			GameObject deer = Play.Find ("Deer");
 			play.Do ("bump Deer\nbump Wolf\nbump hunter\nwait 0.1");
 			Assert.True (deer.GetComponent<DeerNdWolfDeadCheck> ().isDead);
@@ -146,7 +135,7 @@ public class HazardTests
 	[Fact]
 	public void ATrucksHunterIsThrownDownOnce ()
 	{
-		using (Play play = InLevel (4, 4)) {
+		using (Play play = Play.InLevel (4, 4)) {
 			GameObject truck = Play.Find ("Truck 1");
 			GameObject man = truck.transform.FindChild ("hunterPrefab").gameObject;
 			play.Do ("bump Truck 1\nwait 0.1");
@@ -165,7 +154,7 @@ public class HazardTests
 	[Fact]
 	public void TheLevelTwoGoalCountsAsATriggerToo ()
 	{
-		using (Play play = InLevel (1, 2)) {
+		using (Play play = Play.InLevel (1, 2)) {
 			play.Do ("bump level2 gate\nwait 0.1");
 			Assert.Contains ("LevelCompletionText[1]", play.Show ());
 		}
@@ -176,7 +165,7 @@ public class HazardTests
 	[InlineData (5, false)]
 	public void AHurdlePipeFailsTheLevelThreeSecondsLater (int animal, bool dies)
 	{
-		using (Play play = InLevel (animal, 1)) {
+		using (Play play = Play.InLevel (animal, 1)) {
 			GameObject pipe = Play.Find ("hurdlePipe");
 			string shown = play.Do ("bump hurdlePipe\nwait 0.5\nshow");
 			Assert.Null (pipe.transform.parent);
@@ -198,7 +187,7 @@ public class HazardTests
 	[Fact]
 	public void NearbyPeopleRunAndWalkAgainFurtherAway ()
 	{
-		using (Play play = InLevel (1, 1)) {
+		using (Play play = Play.InLevel (1, 1)) {
 			GameObject human = Play.Find ("humans 3");
 			MoveTo (human.transform.position + new Vector3 (5, 0, 0));
 			play.Do ("wait 0.1");
@@ -215,7 +204,7 @@ public class HazardTests
 	[Fact]
 	public void PreyFleesOnceTheAnimalsWalk ()
 	{
-		using (Play play = InLevel (4, 1)) {
+		using (Play play = Play.InLevel (4, 1)) {
 			GameObject deer = Play.Find ("Deer");
 			hoMove path = deer.GetComponentInParent<hoMove> ();
 			Assert.Equal ("walk", deer.animation.playing);
@@ -234,7 +223,7 @@ public class HazardTests
 	[InlineData (4, "Idiotmen")]
 	public void TheThiefAndTheMenFleeTheDog (int level, string name)
 	{
-		using (Play play = InLevel (5, level)) {
+		using (Play play = Play.InLevel (5, level)) {
 			GameObject target = Play.Find (name);
 			hoMove path = target.GetComponentInParent<hoMove> ();
 			Assert.Equal ("Walk", target.animation.playing);

@@ -4,22 +4,9 @@ using Xunit;
 
 public class LevelTests
 {
-	static readonly string[] Prefs = { "Cheetah", "horse", "Dino", "Lion", "Dog" };
-	static readonly string[] OkButtons = { "GameManager.CameraMoveToPlayer", "horse_manager.CameraToHorse", "Dino_Manager.CameraToPlayer", "Lion_Manager.CameraToPlayer", "dog_manager.CameraToPlayer" };
+	static readonly string[] Prefs = Play.Prefs;
 
-	/// <summary>Opens the level with every level unlocked, waits for the objective and presses OK.</summary>
-	static Play Start (int animal, int level, float objectiveDelay)
-	{
-		Play play = new Play ();
-		play.Do ("wait 2.1");
-		foreach (string key in Prefs)
-			PlayerPrefs.SetInt (key, 5);
-		play.ToLevel (animal, level);
-		play.Do ("wait " + objectiveDelay);
-		Assert.True (Play.Find ("objectice_Image") != null, "the objective shows");
-		play.Do ("click " + OkButtons [animal - 1] + "\nwait 0.1");
-		return play;
-	}
+	static Play Start (int animal, int level, float objectiveDelay) { return Play.InLevel (animal, level, RuntimePlatform.Android, objectiveDelay); }
 
 	static string Bump (Play play, params string[] names)
 	{
@@ -50,10 +37,7 @@ public class LevelTests
 	[InlineData (5, 3, 3f, "bomb", 180)]
 	public void LevelStartShowsTheAnimalFramesTheSubjectAndShowsTheObjectiveAfterTheDelay (int animal, int level, float delay, string subject, int seconds)
 	{
-		using (Play play = new Play ()) {
-			play.Do ("wait 2.1");
-			PlayerPrefs.SetInt (Prefs [animal - 1], 5);
-			play.ToLevel (animal, level);
+		using (Play play = Play.AtLevel (animal, level)) {
 			Assert.Equal (seconds, StaticVariables.TimeForWave, 0);
 			Assert.Equal (subject, Play.Find ("Main Camera").GetComponent<SmoothFollowOld> ().target.name);
 			string shown = play.Show ();
@@ -73,20 +57,14 @@ public class LevelTests
 	{
 		string skip = animal == 1 ? "GameManager.ObjectiveLevel2" : "horse_manager.ObjectiveLevel1Horse";
 		int level = animal == 1 ? 2 : 1;
-		using (Play play = new Play ()) {
-			play.Do ("wait 2.1");
-			PlayerPrefs.SetInt (Prefs [animal - 1], 5);
-			play.ToLevel (animal, level);
+		using (Play play = Play.AtLevel (animal, level)) {
 			Assert.Contains ("SkipButton", play.Show ());
 			play.Do ("wait 3");
 			Assert.DoesNotContain ("objectice_Image", play.Show ());
 			play.Do ("wait 0.5");
 			Assert.Contains ("objectice_Image", play.Show ());
 		}
-		using (Play play = new Play ()) {
-			play.Do ("wait 2.1");
-			PlayerPrefs.SetInt (Prefs [animal - 1], 5);
-			play.ToLevel (animal, level);
+		using (Play play = Play.AtLevel (animal, level)) {
 			play.Do ("click " + skip);
 			string shown = play.Show ();
 			Assert.Contains ("objectice_Image", shown);
@@ -110,7 +88,7 @@ public class LevelTests
 			AssertWon (play, 1, 2, 3);
 		}
 		using (Play play = Start (1, 3, 0.5f)) {
-			Assert.InRange (Play.Find ("hunterToinstantiate(Clone)") == null ? 0 : GameObject.FindGameObjectsWithTag ("hunter").Count (h => h.name.EndsWith ("(Clone)")), 0, 2);
+			Assert.InRange (GameObject.FindGameObjectsWithTag ("hunter").Count (h => h.name.EndsWith ("(Clone)")), 0, 2);
 			Bump (play, "hunter", "hunter 2");
 			Assert.DoesNotContain ("LevelCompletionText", play.Show ());
 			Bump (play, "hunter 3");

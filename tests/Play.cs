@@ -45,5 +45,28 @@ public class Play : IDisposable
 		return Do (steps);
 	}
 
+	static readonly string[] OkButtons = { "GameManager.CameraMoveToPlayer", "horse_manager.CameraToHorse", "Dino_Manager.CameraToPlayer", "Lion_Manager.CameraToPlayer", "dog_manager.CameraToPlayer" };
+	public static readonly string[] Prefs = { "Cheetah", "horse", "Dino", "Lion", "Dog" };
+
+	/// <summary>Opens the animal's level, with its levels unlocked, from the menus.</summary>
+	public static Play AtLevel (int animal, int level, RuntimePlatform platform = RuntimePlatform.Android)
+	{
+		Play play = new Play (platform);
+		play.Do ("wait 2.1");
+		PlayerPrefs.SetInt (Prefs [animal - 1], 5);
+		play.ToLevel (animal, level);
+		return play;
+	}
+
+	/// <summary>Plays the animal's level, unlocked, from the menus; once its objective shows, presses OK.</summary>
+	public static Play InLevel (int animal, int level, RuntimePlatform platform = RuntimePlatform.Android, float objectiveDelay = 3.5f)
+	{
+		Play play = AtLevel (animal, level, platform);
+		play.Do ("wait " + objectiveDelay);
+		Assert.True (Find ("objectice_Image") != null, "the objective shows");
+		play.Do ("click " + OkButtons [animal - 1] + "\nwait 0.1");
+		return play;
+	}
+
 	public void Dispose () { Console.SetOut (console); }
 }
