@@ -68,5 +68,9 @@ public class Play : IDisposable
 		return play;
 	}
 
-	public void Dispose () { Console.SetOut (console); }
+	public void Dispose ()
+	{
+		Console.SetOut (console);
+		Assert.DoesNotContain ("error:", output.ToString ());
+	}
 }
