@@ -33,7 +33,8 @@ public class ControlTests
 			// Pulled down, it backs away.
 			before = Player.position;
 			play.Do ("drag 120 46\nwait 1");
-			Assert.True (Vector3.Dot (Player.position - before, Player.forward) < 0);
+			Vector3 moved = Player.position - before;
+			Assert.True (moved.x * Player.forward.x + moved.z * Player.forward.z < 0);
 			Assert.Equal ("Walk", Clip);
 			// A sideways pull turns it.
 			float heading = Player.eulerAngles.y;

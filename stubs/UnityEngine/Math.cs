@@ -39,7 +39,6 @@ namespace UnityEngine
 		public override bool Equals (object o) { return o is Vector3 v && this == v; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () << 2 ^ z.GetHashCode () >> 2; }
 
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
@@ -165,7 +164,6 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random (0);
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
-		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
 	}
 
 	public struct LayerMask
