@@ -233,7 +233,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		float playingUntil;
-		public AudioClip lastClip;
 
 		// Sound plays in real time, whatever the time scale.
 		public bool isPlaying { get { return Time.unscaledTime < playingUntil; } }
@@ -242,7 +241,6 @@ namespace UnityEngine
 		{
 			if (clip == null)
 				return;
-			lastClip = clip;
 			playingUntil = Math.Max (playingUntil, Time.unscaledTime + clip.length);
 			Engine.LastSound = clip.name;
 		}

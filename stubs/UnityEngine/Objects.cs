@@ -251,7 +251,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal float resumeAt;
 		internal int resumeFrame;
-		internal Coroutine waitingFor;
 		internal bool done;
 
 		internal void Step ()
@@ -263,7 +262,6 @@ namespace UnityEngine
 			object current = routine.Current;
 			resumeAt = current is WaitForSeconds w ? Time.time + w.seconds : Time.time;
 			resumeFrame = Engine.frameCount + 1;
-			waitingFor = current as Coroutine ?? (current is IEnumerator inner ? owner.StartCoroutine (inner) : null);
 		}
 	}
 
@@ -274,10 +272,7 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
-		public Transform parent {
-			get { return parentTransform; }
-			set { SetParent (value, true); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent (Transform p) { SetParent (p, true); }
 
@@ -306,7 +301,7 @@ namespace UnityEngine
 			set { localRotation = parentTransform is null ? value : Quaternion.Inverse (parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
