@@ -73,7 +73,7 @@ public class Host
 			Application.LoadLevel (arg);
 			break;
 		case "show":
-			Console.Write (Show ());
+			Console.Write (arg.Length == 0 ? Show () : Show (arg));
 			return;
 		default:
 			Console.WriteLine ("unknown command: " + command);
@@ -120,6 +120,16 @@ public class Host
 		if (target == null || player == null)
 			throw new InvalidOperationException ("nothing active named " + name + (player == null ? ", and no player" : ""));
 		player.GetComponent<CharacterController> ().Move (target.transform.position - player.transform.position);
+	}
+
+	/// <summary>One object of the scene, active or not: its position, rotation and clip.</summary>
+	public string Show (string name)
+	{
+		GameObject g = Engine.SceneObjects.Where (o => o.name == name).OrderBy (o => o.activeInHierarchy ? 0 : 1).FirstOrDefault ();
+		if (g == null)
+			return "no object named " + name + "\n";
+		return string.Format (CultureInfo.InvariantCulture, "{0} {1} position {2} rotation {3} clip {4}\n", name, g.activeInHierarchy ? "active" : "inactive",
+			g.transform.position, g.transform.eulerAngles, g.animation == null ? null : g.animation.playing);
 	}
 
 	public string Show ()
