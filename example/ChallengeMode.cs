@@ -135,7 +135,7 @@ public static partial class Scenes
 		// The level's characters: hunters (hidden in free mode), people, buses, cars and signals.
 		game.All_characters = Group ("All_characters", null, false);
 		GameObject hunters = Group ("Hunters", game.All_characters.transform, true);
-		camera.GetComponent<FreeMode> ().hunterTohide = hunters;
+		camera.GetComponent<FreeMode> ().hunterTohide = game.Level1HunterPrefab = lion.Level1HunterPrefab = dino.Level1Prefab = dog.level1hunter = horse.HunterLevel1 = hunters;
 		game.hunter = Hunter ("hunter", new Vector3 (100, 0, 200), hunters.transform);
 		for (int i = 2; i <= 5; i++)
 			Hunter ("hunter " + i, new Vector3 (70 + 30 * i, 0, 200), hunters.transform);

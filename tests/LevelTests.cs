@@ -206,6 +206,7 @@ public class LevelTests
 	public void DogLevels ()
 	{
 		using (Play play = Start (5, 1, 3f)) {
+			Assert.Null (Play.Find ("hunter"));
 			Bump (play, "Thief");
 			Assert.Contains ("text ScoreThief: 1/1", play.Show ());
 			AssertWon (play, 5, 1, 2);
