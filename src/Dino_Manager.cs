@@ -413,8 +413,7 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.PauseButton.SetActive (false);
 								
 								GameManager.Instance.buttons.SetActive (false);
-								// Saves the next unlocked level number; levels 4 and 5 both store
-								// 5, the highest value.
+								// Saves the next unlocked level number.
 								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 2);
                                 AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
@@ -501,7 +500,7 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.PauseButton.SetActive (false);
 								
 								GameManager.Instance.buttons.SetActive (false);
-								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 5);
+								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 6);
 								AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
 							

@@ -5,9 +5,10 @@ public class Script_activeChecker : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// The death flag is cleared before the animal is enabled, so the joystick does not stay
-		// locked from an earlier run.
+		// The death flag and health are reset before the animal is enabled, so neither the joystick
+		// nor the health bar carries over from an earlier run.
 		StaticVariables.IsPlayerDead = false;
+		StaticVariables.HealthCount = 100;
 
 		GameManager.Instance.Animals [StaticVariables.AnimalId - 1].SetActive (true);
 

@@ -78,6 +78,7 @@ public class dog_manager : MonoBehaviour
 		// time.
 		Time.timeScale=1;
 		StaticVariables.IsPlayerDead=false;
+		StaticVariables.IshitBAg=false;
 		ObjectToView();
 
 		LionsLevel.SetActive(false);

@@ -49,6 +49,11 @@ public class HazardTests
 			Assert.Contains ("RestartBtn", shown);
 			Assert.DoesNotContain ("buttons", shown);
 			Assert.Contains ("timeScale 0", shown);
+			// A restart starts again from full health.
+			play.Do ("click GameManager.Restart\nwait 1\nclick GameManager.CameraMoveToPlayer\nwait 0.5");
+			MoveTo (Play.Find ("hunter").transform.position - new Vector3 (0, 0, 10));
+			play.Do ("wait 0.1");
+			Assert.Equal (1f - 4f / 99, Fill, 4);
 		}
 	}
 

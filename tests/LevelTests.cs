@@ -171,7 +171,7 @@ public class LevelTests
 		}
 		using (Play play = Start (3, 5, 3f)) {
 			Bump (play, Names ("hunter", 5));
-			AssertWon (play, 3, 5, 5);
+			AssertWon (play, 3, 5, 6);
 		}
 	}
 
@@ -219,6 +219,12 @@ public class LevelTests
 			Assert.Equal ("Dog", Play.Find ("bag").transform.parent.name);
 			Bump (play, "BagDes");
 			AssertWon (play, 5, 2, 3);
+			// Played again, the arrow points at the bag until it is picked up.
+			play.Do ("click GameManager.Restart\nwait 3.1\nclick dog_manager.CameraToPlayer\nwait 0.1");
+			Transform arrow = Play.Find ("DogArrow").transform;
+			Vector3 toBag = Play.Find ("bag").transform.position - arrow.position;
+			toBag.y = 0;
+			Assert.Equal (0f, Vector3.Distance (toBag.normalized, arrow.forward), 2);
 		}
 		using (Play play = Start (5, 3, 3f)) {
 			Bump (play, "bomb");
