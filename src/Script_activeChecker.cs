@@ -5,8 +5,9 @@ public class Script_activeChecker : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// The death flag and health are reset before the animal is enabled, so neither the joystick
-		// nor the health bar carries over from an earlier run.
+		// The death flag, health and per-level flags are reset before the animal is enabled, so
+		// neither the joystick, the health bar nor the animation carries over from an earlier run.
+		StaticVariables.reset ();
 		StaticVariables.IsPlayerDead = false;
 		StaticVariables.HealthCount = 100;
 

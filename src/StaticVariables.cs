@@ -42,6 +42,7 @@ public class StaticVariables  {
 		CheckPointNow= false;
 		LionAttack = false;
 		isHorseMoving = false;
+		IsRotating = false;
 		isHorseAnimatingJumporRearUp =false;
 		isStandAnimRunning =false;
 	}

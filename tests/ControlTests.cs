@@ -130,6 +130,12 @@ public class ControlTests
 			Assert.False (StaticVariables.isHorseAnimatingJumporRearUp);
 			play.Do ("click Attack.AttackAnimation");
 			Assert.Equal ("Attack", Clip);
+			// A restart during the attack, finger on the joystick, drops its coroutine and the
+			// joystick's lift; the next run neither spins the wheels nor stops animating.
+			play.Do ("touch 120 96\ndrag 120 150\nclick GameManager.Restart\nlift\nwait 3.5\nclick Lion_Manager.CameraToPlayer\nwait 0.1");
+			Assert.False (StaticVariables.IsRotating);
+			play.Do ("touch 120 96\ndrag 120 150\nwait 1");
+			Assert.Equal ("Run", Clip);
 		}
 	}
 
