@@ -259,13 +259,9 @@ public static partial class Scenes
 	{
 		GameObject stick = Object (name, rest, buttons, typeof(GUITexture), typeof(MultiresolutionObject), script);
 		stick.GetComponent<GUITexture> ().pixelInset = new Rect (-50, -50, 100, 100);
-		// The knob travels up to 0.1 of the screen, so that a full pull runs.
-		if (script == typeof(PlayerJoyStick)) {
+		if (script == typeof(PlayerJoyStick))
 			stick.GetComponent<PlayerJoyStick> ().MainCamera = camera;
-			stick.GetComponent<PlayerJoyStick> ().maxJoyDelta = 0.1f;
-		} else {
+		else
 			stick.GetComponent<PlayerJoyStickMouse> ().MainCamera = camera;
-			stick.GetComponent<PlayerJoyStickMouse> ().maxJoyDelta = 0.1f;
-		}
 	}
 }

@@ -80,6 +80,8 @@ public class Jump : MonoBehaviour {
     /***********jump function*****/
     public void JumpAnimation()
     {
+        // A tap during the clip starts the jump's timing again: the earlier jump's end is dropped.
+        StopAllCoroutines();
         isJumped = true;
         Player.GetComponent<CharacterMotor>().inputJump=true;
         // Gravity is 10 during the jump clip. After it, gravity is 500 for 0.25 seconds to pull

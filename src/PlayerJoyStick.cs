@@ -6,7 +6,7 @@ public class PlayerJoyStick : MonoBehaviour
 	public float playerSpeed = 0.5f;
 	public Transform MainCamera;
 
-	public float maxJoyDelta = 0.05f;
+	public float maxJoyDelta = 0.1f;
 	private float speed = 1f;
 
 	private bool isonetimeonly = false;
@@ -65,8 +65,10 @@ public class PlayerJoyStick : MonoBehaviour
 				}
 			}
 		}else{
-			// The drag ends only when every finger is lifted, not just the one that started it.
-			if ((Input.touchCount == 0 )) {
+			// The drag ends when the touch it watches is gone: every finger lifted, or an earlier
+			// finger lifted so that its index is out of range. A finger still on the stick starts
+			// a new drag on the next frame.
+			if ((Input.touchCount <= touchToWatch )) {
 				isJoyStickTouched =false;
 				isonetimeonly =false;
 				StaticVariables.IsRotating = false;
@@ -104,7 +106,7 @@ public class PlayerJoyStick : MonoBehaviour
 	
 	/// <summary>
 	/// Positions are in viewport units (0..1), so the knob's resting position must be in the same
-	/// units. Example: maxJoyDelta 0.05 keeps the knob within 0.05 of rest.
+	/// units. Example: maxJoyDelta 0.1 keeps the knob within 0.1 of rest, past the 0.07 that runs.
 	/// </summary>
 	private Vector3 moveJoyStick () {
 		float x1 = (Input.GetTouch(touchToWatch).position.x / Screen.width);
@@ -196,8 +198,8 @@ public class PlayerJoyStick : MonoBehaviour
 			// deltaTime.
 			player.Rotate(player.up*joyDelta.z*speed*10f);//Rotates the player to the angle it wants this wil becalled Left and Right Controler
 			
-			// Example: with full forward offset 0.05, speed 3 and playerSpeed 0.5, the move is
-			// 0.05*0.5*3*15 = 1.125 units per second.
+			// Example: with full forward offset 0.1, speed 3 and playerSpeed 0.5, the move is
+			// 0.1*0.5*3*15 = 2.25 units per second.
 			controller.Move((player.forward*joyDelta.x-player.right*joyDelta.z)*playerSpeed*Time.deltaTime * -1f* speed*15f);
 			StaticVariables.isHorseMoving =true;
 		

@@ -11,7 +11,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		public float playerSpeed = 0.5f;
 		public Transform MainCamera;
 	    public bool isMovingBackWard=false;
-		public float maxJoyDelta = 0.05f;
+		public float maxJoyDelta = 0.1f;
 		private float speed = 1f;
 		
 		
@@ -75,6 +75,8 @@ public class PlayerJoyStickMouse : MonoBehaviour
 												isJoyStickTouched = false;
 												joyTrans.position = joystickOrigionalpos;
 												fingerId = -1;
+												StaticVariables.IsRotating = false;
+												StaticVariables.isHorseMoving = false;
 
 												runIdleAnim();
 										}

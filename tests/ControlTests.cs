@@ -92,6 +92,7 @@ public class ControlTests
 			Assert.True (z > 1);
 			play.Do ("lift\nwait 0.1");
 			Assert.Equal ("Idle", Clip);
+			Assert.False (StaticVariables.IsRotating || StaticVariables.isHorseMoving);
 			Assert.Equal (0.2f, Play.Find ("PlayerJoyStickMouse").transform.position.y, 3);
 		}
 	}
@@ -115,6 +116,9 @@ public class ControlTests
 			// A tap elsewhere does not jump.
 			play.Do ("touch 400 400\nwait 0.1");
 			Assert.Equal ("Idle", Clip);
+			// A second tap during the clip jumps for a whole clip from that tap.
+			play.Do ("lift\nwait 0.1\ntouch 608 129\nlift\nwait 0.6\ntouch 608 129\nlift\nwait 0.6");
+			Assert.Equal ("Jump", Clip);
 		}
 	}
 

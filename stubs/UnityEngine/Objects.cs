@@ -220,6 +220,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopAllCoroutines ()
+		{
+			foreach (Coroutine c in Engine.routines)
+				c.done |= c.owner == this;
+		}
+
 		public void Invoke (string methodName, float time) { Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, rate = -1 }); }
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
