@@ -300,15 +300,15 @@ public class Dino_Manager : MonoBehaviour
 
 								Lion_Manager.Instance.hunterTxt.gameObject.SetActive (true);
 			
-								// Makes 2 passes, each trying up to Length - 1 random spawn points
-								// and placing at most one hunter on the first free one. Range's
-								// upper bound is exclusive, so the last position is never picked.
-								// A pass that keeps drawing occupied points spawns nothing, so
-								// fewer hunters than maxHunter can appear.
+								// Makes 2 passes, each trying every spawn point once from a random
+								// one on and placing one hunter on the first free one. Range's
+								// upper bound is exclusive, so any position can be the first.
+								// Only a pass that finds every point occupied spawns nothing.
 								for (int d = 0; d < 2; d++) {
-										for (int i = 0; i < GameManager.Instance.Positions.Length - 1; i++) {
+										int first = UnityEngine.Random.Range (0, GameManager.Instance.Positions.Length);
+										for (int i = 0; i < GameManager.Instance.Positions.Length; i++) {
 				
-												int random = UnityEngine.Random.Range (0, GameManager.Instance.Positions.Length - 1);
+												int random = (first + i) % GameManager.Instance.Positions.Length;
 												if (GameManager.Instance.Positions [random].GetComponent<Position_Status> ().IsAlreadyOccupied == false) {
 														GameObject hunter = Instantiate (GameManager.Instance.hunterToinstantiate, GameManager.Instance.Positions [random].transform.position, Quaternion.identity) as GameObject;
 														GameManager.Instance.Positions [random].GetComponent<Position_Status> ().IsAlreadyOccupied = true;
@@ -343,9 +343,10 @@ public class Dino_Manager : MonoBehaviour
 								// Same scheme as level 2 with 4 passes, so at most 4 hunters spawn
 								// here.
 								for (int d = 0; d < 4; d++) {
-										for (int i = 0; i < GameManager.Instance.Positions.Length - 1; i++) {
+										int first = UnityEngine.Random.Range (0, GameManager.Instance.Positions.Length);
+										for (int i = 0; i < GameManager.Instance.Positions.Length; i++) {
 												
-												int random = UnityEngine.Random.Range (0, GameManager.Instance.Positions.Length - 1);
+												int random = (first + i) % GameManager.Instance.Positions.Length;
 												if (GameManager.Instance.Positions [random].GetComponent<Position_Status> ().IsAlreadyOccupied == false) {
 														GameObject hunter = Instantiate (GameManager.Instance.hunterToinstantiate, GameManager.Instance.Positions [random].transform.position, Quaternion.identity) as GameObject;
 														GameManager.Instance.Positions [random].GetComponent<Position_Status> ().IsAlreadyOccupied = true;
@@ -399,6 +400,8 @@ public class Dino_Manager : MonoBehaviour
                 
 				// A win also needs more than 0.05 seconds left on the clock, so reaching the goal
 				// after time-out does not count.
+				if (StaticVariables.IsGameOver)
+						return;
 				if (StaticVariables.LevelCount == 1 && StaticVariables.TimeForWave > .05f && Lion_Manager.Instance.PointScore >= 100) {
 						#region Level1
                         
@@ -413,8 +416,8 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.PauseButton.SetActive (false);
 								
 								GameManager.Instance.buttons.SetActive (false);
-								// Saves the next unlocked level number.
-								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 2);
+								// Saves the next unlocked level number, unless a higher one is saved.
+								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, Mathf.Max (2, PlayerPrefs.GetInt (StaticVariables.DinoPrefs)));
                                 AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
 
@@ -437,7 +440,7 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.PauseButton.SetActive (false);
 								
 								GameManager.Instance.buttons.SetActive (false);
-								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 3);
+								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, Mathf.Max (3, PlayerPrefs.GetInt (StaticVariables.DinoPrefs)));
 		                       AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
 				
@@ -457,7 +460,7 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.PauseButton.SetActive (false);
 								
 								GameManager.Instance.buttons.SetActive (false);
-								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 4);
+								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, Mathf.Max (4, PlayerPrefs.GetInt (StaticVariables.DinoPrefs)));
 		                        AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
 				
@@ -477,7 +480,7 @@ public class Dino_Manager : MonoBehaviour
 								GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 								GameManager.Instance.buttons.SetActive (false);
 
-								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, 5);
+								PlayerPrefs.SetInt (StaticVariables.DinoPrefs, Mathf.Max (5, PlayerPrefs.GetInt (StaticVariables.DinoPrefs)));
 								GameManager.Instance.PauseButton.SetActive (false);
 								AdMob.showInterstitial();
 								StartCoroutine (timeScaleEnd ());
@@ -520,7 +523,7 @@ public class Dino_Manager : MonoBehaviour
 				// Time-out fail: IsGameOver keeps this from firing again each frame. Below 1
 				// second counts as out of time, and the check runs after the win check in the same
 				// frame.
-				if (StaticVariables.TimeForWave < 1f && !StaticVariables.IsGameOver) {
+				if (StaticVariables.TimeForWave < 1f && !StaticVariables.IsGameOver && !StaticVariables.IsLevelCompleted) {
 						StaticVariables.IsGameOver = true;
 			
 						GameManager.Instance.objectice_Image.SetActive (true);

@@ -313,10 +313,12 @@ public class GameManager : MonoBehaviour {
     /*************************level handling*************************/
     public void CompletionLevel()
     {
+        if (StaticVariables.IsGameOver)
+            return;
 
-        // A win requires the level goal plus remaining time above 0.05 seconds. The save writes
-        // level+1 under CheetahPrefs; for example, finishing level 3 stores 4, which unlocks four
-        // lock children in LevelSelection.
+        // A win requires the level goal plus remaining time above 0.05 seconds, before a time-out.
+        // The save writes level+1 under CheetahPrefs unless more is saved already; for example,
+        // finishing level 3 stores 4, which unlocks four lock children in LevelSelection.
         if (StaticVariables.LevelCount == 1 && hunterScore == 1 && StaticVariables.TimeForWave > 0.05f && !StaticVariables.IsLevelCompleted)
         {
             StaticVariables.IsLevelCompleted = true;
@@ -329,7 +331,7 @@ public class GameManager : MonoBehaviour {
             buttons.SetActive(false);
             JumpBtn.SetActive(false);
 
-            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, 2);
+            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, Mathf.Max(2, PlayerPrefs.GetInt(StaticVariables.CheetahPrefs)));
             AdMob.showInterstitial();
             // Time freezes 0.5 seconds after the win rather than at once.
             StartCoroutine(timeScaleEnd());
@@ -349,7 +351,7 @@ public class GameManager : MonoBehaviour {
             buttons.SetActive(false);
             JumpBtn.SetActive(false);
 
-            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, 3);
+            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, Mathf.Max(3, PlayerPrefs.GetInt(StaticVariables.CheetahPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
 
@@ -367,7 +369,7 @@ public class GameManager : MonoBehaviour {
             buttons.SetActive(false);
             JumpBtn.SetActive(false);
 
-            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, 4);
+            PlayerPrefs.SetInt(StaticVariables.CheetahPrefs, Mathf.Max(4, PlayerPrefs.GetInt(StaticVariables.CheetahPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
 
@@ -387,7 +389,7 @@ public class GameManager : MonoBehaviour {
 			JumpBtn.SetActive(false);
 			
 			
-			PlayerPrefs.SetInt(StaticVariables.CheetahPrefs,5);
+			PlayerPrefs.SetInt(StaticVariables.CheetahPrefs,Mathf.Max(5, PlayerPrefs.GetInt(StaticVariables.CheetahPrefs)));
 			AdMob.showInterstitial();
 			StartCoroutine(timeScaleEnd());
 			
@@ -521,18 +523,19 @@ public class GameManager : MonoBehaviour {
 
                     All_characters.gameObject.SetActive(true);
 
-                      // Two passes, each placing at most one hunter. A pass tries up to
-                      // Positions.Length-1 random slots and stops at the first unoccupied one, so
-                      // from 0 to 2 hunters spawn.
+                      // Two passes, each placing one hunter. A pass goes through every slot once,
+                      // from a random one on, and stops at the first unoccupied one, so 2 hunters
+                      // spawn while two slots are free.
                       for(int j=0;j<2;j++)
                       {
+                          int first = Random.Range(0, Positions.Length);
 
-                          for (int i = 0; i < Positions.Length - 1; i++)
+                          for (int i = 0; i < Positions.Length; i++)
                     {
                    
-                        // The integer Random.Range excludes its maximum, so the last entry of
-                        // Positions is never picked.
-                        int k = Random.Range(0, Positions.Length - 1);
+                        // The integer Random.Range excludes its maximum, so any entry of
+                        // Positions can be the first tried.
+                        int k = (first + i) % Positions.Length;
                         if (!Positions[k].GetComponent<Position_Status>().IsAlreadyOccupied)
                         {
                             GameObject go = Instantiate(hunterToinstantiate, Positions[k].transform.position, Quaternion.identity) as GameObject;
@@ -600,8 +603,9 @@ public class GameManager : MonoBehaviour {
         }
 
 
-        // Fails below 1 second left. IsGameOver keeps the ad and the freeze to a single time.
-        if (StaticVariables.TimeForWave< 1 && !StaticVariables.IsGameOver)
+        // Fails below 1 second left, unless the level is won. IsGameOver keeps the ad and the
+        // freeze to a single time, and stops a win after it.
+        if (StaticVariables.TimeForWave< 1 && !StaticVariables.IsGameOver && !StaticVariables.IsLevelCompleted)
         {
 
             StaticVariables.IsGameOver = true;

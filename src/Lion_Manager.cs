@@ -272,16 +272,17 @@ public class Lion_Manager : MonoBehaviour
                     GameManager.Instance.helth_bar.SetActive(true);
                     hunterTxt.gameObject.SetActive(true);
                     // Makes four spawn attempts (i from 0 to 3) although maxHunter is 5. Each
-                    // attempt tries up to Length - 1 random slots and skips slots already
-                    // occupied. If every tried slot is taken, no hunter is spawned in that
+                    // attempt tries every slot once, from a random one on, and skips slots
+                    // already occupied. Only if every slot is taken is no hunter spawned in that
                     // attempt.
                     for (int i = 0; i <= 3; i++)
                     {
-                        for (int ab = 0; ab < GameManager.Instance.Positions.Length - 1; ab++)
+                        int first = Random.Range(0, GameManager.Instance.Positions.Length);
+                        for (int ab = 0; ab < GameManager.Instance.Positions.Length; ab++)
                         {
-                            // Random.Range with int bounds excludes the upper bound, so the last
-                            // Positions entry is never chosen.
-                            int randomNumber = Random.Range(0, GameManager.Instance.Positions.Length - 1);
+                            // Random.Range with int bounds excludes the upper bound, so any
+                            // Positions entry can be the first tried.
+                            int randomNumber = (first + ab) % GameManager.Instance.Positions.Length;
                             if (GameManager.Instance.Positions[randomNumber].GetComponent<Position_Status>().IsAlreadyOccupied == false)
                             {
                                 GameObject a = Instantiate(GameManager.Instance.hunterToinstantiate, GameManager.Instance.Positions[randomNumber].transform.position, Quaternion.identity) as GameObject;
@@ -362,11 +363,13 @@ public class Lion_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame. IsLevelCompleted keeps each branch firing once. The TimeForWave &gt;
-    /// 0.05 check stops a win after time has run out.
+    /// Called every frame. IsLevelCompleted keeps each branch firing once. IsGameOver stops a win
+    /// after time has run out.
     /// </summary>
     public void CompletionLevel()
     {
+        if (StaticVariables.IsGameOver)
+            return;
         if (StaticVariables.LevelCount == 1 && DeerScore >= 1 && StaticVariables.TimeForWave > 0.05f && !StaticVariables.IsLevelCompleted)
         {
             StaticVariables.IsLevelCompleted = true;
@@ -375,8 +378,9 @@ public class Lion_Manager : MonoBehaviour
             GameManager.Instance.LevelCompletionText[0].SetActive(true);
             GameManager.Instance.OkBynCompleteLevel.SetActive(true);
             GameManager.Instance.buttons.SetActive(false);
-            // The saved value is the next level number, which marks it unlocked; level 5 stores 6.
-            PlayerPrefs.SetInt(StaticVariables.LionPrefs, 2);
+            // The saved value is the next level number, which marks it unlocked, unless a higher one
+            // is saved already; level 5 stores 6.
+            PlayerPrefs.SetInt(StaticVariables.LionPrefs, Mathf.Max(2, PlayerPrefs.GetInt(StaticVariables.LionPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
         }
@@ -390,7 +394,7 @@ public class Lion_Manager : MonoBehaviour
             GameManager.Instance.LevelCompletionText[1].SetActive(true);
             GameManager.Instance.OkBynCompleteLevel.SetActive(true);
             GameManager.Instance.buttons.SetActive(false);
-            PlayerPrefs.SetInt(StaticVariables.LionPrefs, 3);
+            PlayerPrefs.SetInt(StaticVariables.LionPrefs, Mathf.Max(3, PlayerPrefs.GetInt(StaticVariables.LionPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
         }
@@ -403,7 +407,7 @@ public class Lion_Manager : MonoBehaviour
             GameManager.Instance.LevelCompletionText[2].SetActive(true);
             GameManager.Instance.OkBynCompleteLevel.SetActive(true);
             GameManager.Instance.buttons.SetActive(false);
-            PlayerPrefs.SetInt(StaticVariables.LionPrefs, 4);
+            PlayerPrefs.SetInt(StaticVariables.LionPrefs, Mathf.Max(4, PlayerPrefs.GetInt(StaticVariables.LionPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
         }
@@ -415,7 +419,7 @@ public class Lion_Manager : MonoBehaviour
             GameManager.Instance.LevelCompletionText[3].SetActive(true);
             GameManager.Instance.OkBynCompleteLevel.SetActive(true);
             GameManager.Instance.buttons.SetActive(false);
-            PlayerPrefs.SetInt(StaticVariables.LionPrefs, 5);
+            PlayerPrefs.SetInt(StaticVariables.LionPrefs, Mathf.Max(5, PlayerPrefs.GetInt(StaticVariables.LionPrefs)));
             AdMob.showInterstitial();
             StartCoroutine(timeScaleEnd());
 
@@ -441,9 +445,9 @@ public class Lion_Manager : MonoBehaviour
 
     void Update()
     {
-        // Timeout is below 1 second while a win needs above 0.05. Both can hold on the same frame,
-        // and the fail branch runs first.
-        if (StaticVariables.TimeForWave < 1 && !StaticVariables.IsGameOver)
+        // Timeout is below 1 second, unless the level is already won; once it fires, no win
+        // follows.
+        if (StaticVariables.TimeForWave < 1 && !StaticVariables.IsGameOver && !StaticVariables.IsLevelCompleted)
         {
             StaticVariables.IsGameOver = true;
             GameManager.Instance.objectice_Image.SetActive(true);
@@ -456,7 +460,6 @@ public class Lion_Manager : MonoBehaviour
             StartCoroutine(timeScaleEnd());
         }
 
-        // Runs even after a timeout; a level can still complete if its score target is reached.
         CompletionLevel();
     }
 }

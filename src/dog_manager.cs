@@ -286,14 +286,15 @@ public class dog_manager : MonoBehaviour
 				// spawn although maxHunter is 5.
 				for(int j=0; j<=3; j++)
 				{
-					// Random.Range with int bounds excludes the max, and the loop also stops at
-					// Length-1, so the last entry of Positions is never picked.
-					for(int i=0; i<GameManager.Instance.Positions.Length-1;i++)
+					// Random.Range with int bounds excludes the max, and the loop goes through
+					// every entry of Positions once, from that random one on.
+					int first=Random.Range(0,GameManager.Instance.Positions.Length);
+					for(int i=0; i<GameManager.Instance.Positions.Length;i++)
 					{
-						int a=Random.Range(0,GameManager.Instance.Positions.Length-1);
+						int a=(first+i)%GameManager.Instance.Positions.Length;
 					
-						// Picks a random free slot and stops at the first one found; if every try
-						// hits an occupied slot, that round spawns nothing.
+						// Takes the first free slot found; only if every slot is occupied does
+						// that round spawn nothing.
 						if(!GameManager.Instance.Positions[a].GetComponent<Position_Status>().IsAlreadyOccupied)
 						{
 							GameObject Go=(GameObject)Instantiate(GameManager.Instance.hunterToinstantiate,GameManager.Instance.Positions[a].transform.position,Quaternion.identity)as GameObject;
@@ -325,12 +326,12 @@ public class dog_manager : MonoBehaviour
 
 	void Update()
 	{
-		// Win check runs before the timeout check, so a win on the same frame sets IsGameOver? No:
-		// it sets IsLevelCompleted only, and the timeout block can still fire afterward.
+		// Win check runs before the timeout check; a win sets IsLevelCompleted, which keeps the
+		// timeout block from firing afterward.
 		CompletionLevelOfDog();
 
 		// IsGameOver makes this fire once; TimeForWave is counted down elsewhere.
-		if(StaticVariables.TimeForWave<1&&!StaticVariables.IsGameOver)
+		if(StaticVariables.TimeForWave<1&&!StaticVariables.IsGameOver&&!StaticVariables.IsLevelCompleted)
 		{		
 			StaticVariables.IsGameOver=true;
 			GameManager.Instance.objectice_Image.SetActive(true);
@@ -349,7 +350,8 @@ public class dog_manager : MonoBehaviour
 	public void CompletionLevelOfDog()
 	{
 		// Each level wins only once (IsLevelCompleted) and only while more than 0.05 seconds
-		// remain.
+		// remain, before a time-out (IsGameOver).
+		if(StaticVariables.IsGameOver) return;
 		if(StaticVariables.LevelCount==1&&StaticVariables.TimeForWave>0.05f&&Score==1&&!StaticVariables.IsLevelCompleted)
 		{
 			StaticVariables.IsLevelCompleted=true;
@@ -360,8 +362,8 @@ public class dog_manager : MonoBehaviour
 			GameManager.Instance.buttons.SetActive(false);	
 			GameManager.Instance.JumpBtn.SetActive(false);
 			// Stores the next level number as unlocked progress: clearing level N saves N+1, e.g.
-			// level 1 saves 2.
-			PlayerPrefs.SetInt(StaticVariables.DogPrefs,2);
+			// level 1 saves 2, unless a higher level is saved already.
+			PlayerPrefs.SetInt(StaticVariables.DogPrefs,Mathf.Max(2,PlayerPrefs.GetInt(StaticVariables.DogPrefs)));
 			AdMob.showInterstitial();
 			StartCoroutine(timeScaleEnd());
 
@@ -376,7 +378,7 @@ public class dog_manager : MonoBehaviour
 			GameManager.Instance.OkBynCompleteLevel.SetActive(true);
 			GameManager.Instance.buttons.SetActive(false);	
 			GameManager.Instance.JumpBtn.SetActive(false);
-			PlayerPrefs.SetInt(StaticVariables.DogPrefs,3);
+			PlayerPrefs.SetInt(StaticVariables.DogPrefs,Mathf.Max(3,PlayerPrefs.GetInt(StaticVariables.DogPrefs)));
 			AdMob.showInterstitial();
 			StartCoroutine(timeScaleEnd());
 		}
@@ -389,7 +391,7 @@ public class dog_manager : MonoBehaviour
 			GameManager.Instance.OkBynCompleteLevel.SetActive(true);
 			GameManager.Instance.buttons.SetActive(false);	
 			GameManager.Instance.JumpBtn.SetActive(false);	
-			PlayerPrefs.SetInt(StaticVariables.DogPrefs,4);
+			PlayerPrefs.SetInt(StaticVariables.DogPrefs,Mathf.Max(4,PlayerPrefs.GetInt(StaticVariables.DogPrefs)));
 			AdMob.showInterstitial();
 			StartCoroutine(timeScaleEnd());
 
@@ -403,7 +405,7 @@ public class dog_manager : MonoBehaviour
 			GameManager.Instance.OkBynCompleteLevel.SetActive(true);
 			GameManager.Instance.buttons.SetActive(false);
 			GameManager.Instance.JumpBtn.SetActive(false);	
-			PlayerPrefs.SetInt(StaticVariables.DogPrefs,5);
+			PlayerPrefs.SetInt(StaticVariables.DogPrefs,Mathf.Max(5,PlayerPrefs.GetInt(StaticVariables.DogPrefs)));
 			AdMob.showInterstitial();
 			StartCoroutine(timeScaleEnd());
 		}

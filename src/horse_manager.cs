@@ -218,15 +218,16 @@ public class horse_manager : MonoBehaviour
 										GameManager.Instance.SetPointsDeathsHunts ();
 										GameManager.Instance.helth_bar.SetActive (true);
 										Lion_Manager.Instance.hunterTxt.gameObject.SetActive (true);
-										// Each outer pass spawns at most one hunter, so at most
-										// two appear, or fewer if random picks keep hitting
-										// occupied points. Integer Random.Range excludes its
-										// maximum, so the last Positions entry is never chosen.
-										// With 5 positions, only indices 0 to 3 are tried, up to 4
-										// times per pass.
+										// Each outer pass spawns one hunter on the first free
+										// point, going through every point once from a random
+										// one on. Integer Random.Range excludes its maximum, so
+										// any Positions entry can be the first tried.
+										// With 5 positions, indices 0 to 4 are tried, once each
+										// per pass.
 										for (int j = 0; j < 2; j++) {
-												for (int i = 0; i < GameManager.Instance.Positions.Length - 1; i++) {
-														int randomSelectPoint = Random.Range (0, GameManager.Instance.Positions.Length - 1);
+												int first = Random.Range (0, GameManager.Instance.Positions.Length);
+												for (int i = 0; i < GameManager.Instance.Positions.Length; i++) {
+														int randomSelectPoint = (first + i) % GameManager.Instance.Positions.Length;
 														if (!GameManager.Instance.Positions [randomSelectPoint].GetComponent<Position_Status> ().IsAlreadyOccupied) {
 																GameObject hunter = Instantiate (GameManager.Instance.hunterToinstantiate, GameManager.Instance.Positions [randomSelectPoint].transform.position, Quaternion.identity) as GameObject;
 																GameManager.Instance.Positions [randomSelectPoint].GetComponent<Position_Status> ().IsAlreadyOccupied = true;
@@ -363,6 +364,8 @@ public class horse_manager : MonoBehaviour
 		public void CompletionLevelOfHorse ()
 		{
 
+				if (StaticVariables.IsGameOver)
+						return;
 				if (StaticVariables.LevelCount == 1 && StaticVariables.TimeForWave > 0.05f && finished == true && StaticVariables.IsLevelCompleted == false) {
 						StaticVariables.IsLevelCompleted = true;
 						GameManager.Instance.PauseButton.SetActive (false);
@@ -370,9 +373,9 @@ public class horse_manager : MonoBehaviour
 						GameManager.Instance.LevelCompletionText [0].SetActive (true);
 						GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 						GameManager.Instance.buttons.SetActive (false);
-						// Saves the next level's number (LevelCount + 1) as progress. Level 1
-						// stores 2, level 5 stores 6.
-						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, 2);
+						// Saves the next level's number (LevelCount + 1) as progress, unless a
+						// higher one is saved. Level 1 stores 2, level 5 stores 6.
+						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, Mathf.Max (2, PlayerPrefs.GetInt (StaticVariables.HorsePrefs)));
 						AdMob.showInterstitial ();
 						StartCoroutine (timeScaleEnd ());
 				}
@@ -385,7 +388,7 @@ public class horse_manager : MonoBehaviour
 						GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 						GameManager.Instance.buttons.SetActive (false);
 				
-						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, 3);
+						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, Mathf.Max (3, PlayerPrefs.GetInt (StaticVariables.HorsePrefs)));
 						AdMob.showInterstitial ();
 						StartCoroutine (timeScaleEnd ());
 				}
@@ -396,7 +399,7 @@ public class horse_manager : MonoBehaviour
 						GameManager.Instance.LevelCompletionText [2].SetActive (true);
 						GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 						GameManager.Instance.buttons.SetActive (false);
-						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, 4);
+						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, Mathf.Max (4, PlayerPrefs.GetInt (StaticVariables.HorsePrefs)));
 						AdMob.showInterstitial ();
 						StartCoroutine (timeScaleEnd ());
 				}
@@ -407,7 +410,7 @@ public class horse_manager : MonoBehaviour
 						GameManager.Instance.LevelCompletionText [3].SetActive (true);
 						GameManager.Instance.OkBynCompleteLevel.SetActive (true);
 						GameManager.Instance.buttons.SetActive (false);
-						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, 5);
+						PlayerPrefs.SetInt (StaticVariables.HorsePrefs, Mathf.Max (5, PlayerPrefs.GetInt (StaticVariables.HorsePrefs)));
 						AdMob.showInterstitial ();
 						StartCoroutine (timeScaleEnd ());
 				}
@@ -438,7 +441,7 @@ public class horse_manager : MonoBehaviour
 				}
 				// The clock counts as failed once less than 1 s remains. IsGameOver keeps the fail
 				// screen from firing more than once.
-				if (StaticVariables.TimeForWave < 1 && StaticVariables.IsGameOver == false) {
+				if (StaticVariables.TimeForWave < 1 && StaticVariables.IsGameOver == false && StaticVariables.IsLevelCompleted == false) {
 						StaticVariables.isHorseAnimatingJumporRearUp = false;
 						StaticVariables.IsGameOver = true;
 						GameManager.Instance.objectice_Image.SetActive (true);

@@ -88,7 +88,7 @@ public class LevelTests
 			AssertWon (play, 1, 2, 3);
 		}
 		using (Play play = Start (1, 3, 0.5f)) {
-			Assert.InRange (GameObject.FindGameObjectsWithTag ("hunter").Count (h => h.name.EndsWith ("(Clone)")), 0, 2);
+			Assert.Equal (2, GameObject.FindGameObjectsWithTag ("hunter").Count (h => h.name.EndsWith ("(Clone)")));
 			Bump (play, "hunter", "hunter 2");
 			Assert.DoesNotContain ("LevelCompletionText", play.Show ());
 			Bump (play, "hunter 3");
@@ -186,7 +186,13 @@ public class LevelTests
 			Bump (play, "Wolf");
 			AssertWon (play, 4, 2, 3);
 		}
-		using (Play play = Start (4, 3, 3f)) {
+		using (Play play = Play.AtLevel (4, 3)) {
+			// With four spawn points taken, the hunter goes to the last one.
+			for (int i = 1; i <= 4; i++)
+				Play.Find ("Position " + i).GetComponent<Position_Status> ().IsAlreadyOccupied = true;
+			play.Do ("wait 3\nclick Lion_Manager.CameraToPlayer\nwait 0.1");
+			GameObject spawned = GameObject.FindGameObjectsWithTag ("hunter").Single (h => h.name.EndsWith ("(Clone)"));
+			Assert.Equal (0f, Vector3.Distance (Play.Find ("Position 5").transform.position, spawned.transform.position), 2);
 			Bump (play, Names ("hunter", 5));
 			AssertWon (play, 4, 3, 4);
 		}
@@ -262,6 +268,34 @@ public class LevelTests
 			Assert.Contains (freezesAtOnce ? "timeScale 0" : "timeScale 1", shown);
 			Assert.Contains ("timeScale 0", play.Do ("wait 0.5\nshow"));
 			Assert.Single (System.Text.RegularExpressions.Regex.Matches (ads + play.Do ("wait 1"), "AdMob interstitial"));
+		}
+	}
+
+	[Theory]
+	[InlineData (1, 1, 0.5f, "hunter")]
+	[InlineData (2, 1, 3.5f, "finish")]
+	[InlineData (3, 3, 3f, "Deer 2,Deer 3,Wolf 2")]
+	[InlineData (4, 1, 3f, "Deer")]
+	[InlineData (5, 1, 3f, "Thief")]
+	public void AWinOrATimeOutEndsTheLevelAloneAndAReplayKeepsLaterLevelsOpen (int animal, int level, float delay, string goal)
+	{
+		using (Play play = Start (animal, level, delay)) {
+			PlayerPrefs.SetInt (Prefs [animal - 1], 5);
+			StaticVariables.TimeForWave = 1.3f;
+			Bump (play, goal.Split (','));
+			string shown = play.Do ("wait 1\nshow");
+			Assert.Contains ("LevelCompletionText[" + (level - 1) + "]", shown);
+			Assert.DoesNotContain ("LevelFail", shown);
+			Assert.Contains (" " + Prefs [animal - 1] + "=5 ", shown);
+		}
+		using (Play play = Start (animal, level, delay)) {
+			StaticVariables.TimeForWave = 1.1f;
+			play.Do ("wait 0.2");
+			Bump (play, goal.Split (','));
+			string shown = play.Show ();
+			Assert.Contains ("LevelFail", shown);
+			Assert.DoesNotContain ("LevelCompletionText", shown);
+			Assert.Contains (" " + Prefs [animal - 1] + "=" + level + " ", shown);
 		}
 	}
 

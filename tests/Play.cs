@@ -48,12 +48,12 @@ public class Play : IDisposable
 	static readonly string[] OkButtons = { "GameManager.CameraMoveToPlayer", "horse_manager.CameraToHorse", "Dino_Manager.CameraToPlayer", "Lion_Manager.CameraToPlayer", "dog_manager.CameraToPlayer" };
 	public static readonly string[] Prefs = { "Cheetah", "horse", "Dino", "Lion", "Dog" };
 
-	/// <summary>Opens the animal's level, with its levels unlocked, from the menus.</summary>
+	/// <summary>Opens the animal's level, unlocked up to that level, from the menus.</summary>
 	public static Play AtLevel (int animal, int level, RuntimePlatform platform = RuntimePlatform.Android)
 	{
 		Play play = new Play (platform);
 		play.Do ("wait 2.1");
-		PlayerPrefs.SetInt (Prefs [animal - 1], 5);
+		PlayerPrefs.SetInt (Prefs [animal - 1], level);
 		play.ToLevel (animal, level);
 		return play;
 	}

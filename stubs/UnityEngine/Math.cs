@@ -155,6 +155,7 @@ namespace UnityEngine
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
+		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Repeat (float t, float length) { return t - Floor (t / length) * length; }
